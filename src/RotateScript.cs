@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class RotateScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Uses the fixed step, not the frame time, so the turn rate per frame stays constant
+        // whatever the frame rate.
+        transform.RotateAround(Vector3.up, .2f * Time.fixedDeltaTime);
+    }
+}

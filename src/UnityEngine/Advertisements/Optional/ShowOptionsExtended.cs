@@ -1,0 +1,13 @@
+using System;
+
+namespace UnityEngine.Advertisements.Optional
+{
+    public class ShowOptionsExtended : ShowOptions
+    {
+        /// <summary>
+        /// Setting gamerSid here still works but raises an obsolete warning.
+        /// </summary>
+        [Obsolete("Please use gamerSid on ShowOptions instead of ShowOptionsExtended")]
+        public string gamerSid { get; set; }
+    }
+}
