@@ -32,6 +32,12 @@ public class GameManagerTruck : MonoBehaviour
 	
 	public GameObject TrafficText;
 	
+	public GameObject SideCam;
+	public GameObject parkingImage;
+	public Animation BusDoor;
+	public AudioSource dooropen;
+	[HideInInspector] public string gameoverTextGM;
+	
 	UIController UI_Controller;
 	
 	public enum GameState
@@ -257,12 +263,18 @@ public class GameManagerTruck : MonoBehaviour
 														RigidbodyConstraints.FreezePositionY|
 														RigidbodyConstraints.FreezePositionZ;
 		GameObject.Find("UIManager").GetComponent<UIManager>().ShowLevelFail();
+		GameObject.Find("LevelFailPanel").transform.FindChild("Text").GetComponent<Text>().text=gameoverTextGM;
 	}
 	
-	public void ShowTrafficText()
+	public void ShowTrafficText(float damage)
 	{
 		TrafficText.SetActive(true);
 		StartCoroutine("HideTrafficText");
+	}
+	public void ChangeCamTarget()
+	{
+		// Ends a stop's side-camera view: SideCam goes back under CameraMain.
+		SideCam.GetComponent<Camera>().depth=CameraMain.GetComponent<Camera>().depth-1;
 	}
 	IEnumerator HideTrafficText()
 	{

@@ -32,6 +32,13 @@ public class PlaneGameManager : MonoBehaviour
     public AudioSource jetsound;
     public AudioSource explodesound;
 
+    public enum GameState
+    {
+        InPlay,
+        Paused,
+        Crashed
+    }
+
     private GameState gameState;
     public GameObject indicatorArrow;
     public GameObject landingPlane;

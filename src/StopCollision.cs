@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class StopCollision : MonoBehaviour {
 
     public bool isDone;
-    GameManager GM;
+    GameManagerTruck GM;
     bool CanMove;
     bool MoveManOut1;
     bool MoveManOut2;
@@ -30,7 +30,7 @@ public class StopCollision : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
     {
-        GM = GameObject.Find("GameManager").GetComponent<GameManager>();
+        GM = GameObject.Find("GameManager").GetComponent<GameManagerTruck>();
         UI_Manager = GameObject.Find("UIManager").GetComponent<UIManager>();
         UI_Controller = GameObject.Find("UIController").GetComponent<UIController>();
         SideCam = GM.SideCam;

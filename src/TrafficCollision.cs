@@ -6,13 +6,13 @@ using UnityEngine;
 public class TrafficCollision : MonoBehaviour {
 
 	private bool isTextActive;
-    GameManager GM;
+    GameManagerTruck GM;
     private float carHealth;
     private float damageConstant;
 	// Use this for initialization
 	void Start()
     {
-        GM = GameObject.Find("GameManager").GetComponent<GameManager>();
+        GM = GameObject.Find("GameManager").GetComponent<GameManagerTruck>();
         damageConstant = .01f;
 	}
 	
@@ -37,7 +37,7 @@ public class TrafficCollision : MonoBehaviour {
         }
         else if (col.gameObject.name == "Water00")
         {
-            if(GM.gameState == GameManager.GameState.InGame)
+            if(GM.gameState == GameManagerTruck.GameState.InGame)
             {
                 print("CALL UNITY");
                 // Making the water a trigger stops repeated collisions; later contact goes through
