@@ -118,7 +118,7 @@ pm.LvlStartAnimDone();
 Say($"P2 briefing shown: {pm.briefingPopup.activeSelf}");
 pm.BriefingOK();
 Engine.Run(1);
-Say($"P2 OK: briefing {Scenes.Shown("BriefingPopup")}, bars {Scenes.Shown("TopBar")} and {Scenes.Shown("BottomBar")}, in-game UI on: {pm.InGameUI.activeSelf}, radar on: {pm.radarCam.activeSelf}, tilt popup on: {pm.tiltPopup.activeSelf}");
+Say($"P2 OK: briefing slid to {pm.briefingPopup.transform.localPosition}, bars to {pm.topBar.transform.localPosition} and {pm.bottomBar.transform.localPosition}, in-game UI on: {pm.InGameUI.activeSelf}, radar on: {pm.radarCam.activeSelf}, tilt popup on: {pm.tiltPopup.activeSelf}");
 Engine.Run(1.1f);
 pm.DisableArrow();
 Say($"P2 2 s later the tilt popup is on: {pm.tiltPopup.activeSelf}; arrow disabled, on: {pm.indicatorArrow.activeSelf}");

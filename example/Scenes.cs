@@ -73,6 +73,14 @@ public static class Scenes
 		return g;
 	}
 
+	// Slides off the top of the screen.
+	static GameObject SlideOut(string name)
+	{
+		GameObject g = Make(name, null, typeof(TweenPosition));
+		g.GetComponent<TweenPosition>().to = new Vector3(0, 800, 0);
+		return g;
+	}
+
 	// Scales in from nothing.
 	static GameObject Popup(string name)
 	{
@@ -164,9 +172,9 @@ public static class Scenes
 		pm.landingPlane = Off(Make("LandingPlane", null, typeof(PlaneLanded)));
 		pm.InGameUI = Off(Make("InGameUI"));
 		pm.indicatorArrow = Make("IndicatorArrow", pm.InGameUI);
-		pm.briefingPopup = Off(Panel("BriefingPopup"));
-		pm.topBar = Panel("TopBar");
-		pm.bottomBar = Panel("BottomBar");
+		pm.briefingPopup = Off(SlideOut("BriefingPopup"));
+		pm.topBar = SlideOut("TopBar");
+		pm.bottomBar = SlideOut("BottomBar");
 		pm.radarCam = Off(Make("RadarCam", null, typeof(Camera)));
 		pm.tiltPopup = Make("TiltPopup");
 		pm.loadingImage = Off(Make("Loading"));

@@ -26,7 +26,7 @@ public class PlaneTests : SceneTest
 		Assert.True(PM.briefingPopup.activeSelf);
 		PM.BriefingOK();
 		Engine.Run(1);
-		foreach (string slid in new[] { "BriefingPopup", "TopBar", "BottomBar" }) Assert.Equal("shown", Scenes.Shown(slid));
+		foreach (GameObject slid in new[] { PM.briefingPopup, PM.topBar, PM.bottomBar }) Assert.Equal(new Vector3(0, 800, 0), slid.transform.localPosition);
 		Assert.True(PM.InGameUI.activeSelf);
 		Assert.True(PM.radarCam.activeSelf);
 		Assert.True(PM.tiltPopup.activeSelf);
