@@ -103,7 +103,7 @@ namespace UnityEngine
 			foreach (string message in new[] { "FixedUpdate", "Update" })
 				foreach (MonoBehaviour b in live.Where(b => b.enabled && b.started && b.gameObject.activeInHierarchy)) b.Call(message, null);
 			foreach (Routine r in routines.ToList())
-				if (r.frame < frameCount && Time.time >= r.resumeAt && routines.Contains(r)) Resume(r);
+				if (r.frame < frameCount && Time.time >= r.resumeAt) Resume(r);
 			if (pendingLevel >= 0) Load(pendingLevel);
 		}
 
