@@ -130,10 +130,10 @@ for (int i = 0; i < 2; i++)
 }
 pm.PauseButtonPressed();
 Engine.Run(1);
-Say($"P6 paused: time scale {Time.timeScale}, pause popup scale {pm.pausepopup.transform.localScale}, in-game UI on: {pm.InGameUI.activeSelf}");
+Say($"P6 paused: time scale {Time.timeScale}, pause popup scale {pm.pausepopup.transform.localScale}, in-game UI on: {pm.InGameUI.activeSelf}, jet sound playing: {pm.jetsound.isPlaying}");
 pm.PauseButtonPressed();
 Engine.Run(1);
-Say($"P6 resumed: time scale {Time.timeScale}, pause popup scale {pm.pausepopup.transform.localScale}, in-game UI on: {pm.InGameUI.activeSelf}");
+Say($"P6 resumed: time scale {Time.timeScale}, pause popup scale {pm.pausepopup.transform.localScale}, in-game UI on: {pm.InGameUI.activeSelf}, jet sound playing: {pm.jetsound.isPlaying}");
 pm.RestartButtonPressed();
 Engine.Frame();
 Say($"P6 Restart: scene {Application.loadedLevel} loaded");

@@ -86,13 +86,13 @@ public class GameManagerTruck : MonoBehaviour
 		SetStartEndPoints();
 		
 		CurrentLevelObject.SetActive(true);
-		GetClosestStop ();
 		
 		print("Lift Object Count: "+StopsCount);
 		
 		
 		Bus.transform.position=StartPoint.transform.position;
 		Bus.transform.rotation=StartPoint.transform.rotation;
+		GetClosestStop ();
 		
 		HorseLoaded();
 		
@@ -117,6 +117,7 @@ public class GameManagerTruck : MonoBehaviour
 	}
 	void SetStartEndPoints()
 	{
+		PickupLevel=false;
 		foreach (Transform child  in CurrentLevelObject.transform) 
 		{
 			if(child.gameObject.name=="START")
@@ -131,7 +132,6 @@ public class GameManagerTruck : MonoBehaviour
 			{
 				PickupLevel=true;
 			}
-			else PickupLevel=false;
 			
 			print("PICK UP LEVEL: "+PickupLevel);
 			

@@ -127,7 +127,7 @@ public class PlaneGameManager : MonoBehaviour
 
     public void PauseButtonPressed()
 	{
-        // Jet sound is stopped on both pause and resume and is not restarted here.
+        // Jet sound is stopped on pause and restarted on resume.
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             jetsound.Stop();
@@ -152,6 +152,10 @@ public class PlaneGameManager : MonoBehaviour
 		{
             
             Time.timeScale = 1;
+            if (PlayerPrefs.GetInt("Sound") == 1)
+            {
+                jetsound.Play();
+            }
             pausepopup.GetComponent<TweenScale>().PlayReverse();
             isPaused = false;
 			InGameUI.SetActive (true);

@@ -8,8 +8,7 @@ public class RotateScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Uses the fixed step, not the frame time, so the turn rate per frame stays constant
-        // whatever the frame rate.
-        transform.RotateAround(Vector3.up, .2f * Time.fixedDeltaTime);
+        // Uses the frame time, so the turn rate per second stays constant whatever the frame rate.
+        transform.RotateAround(Vector3.up, .2f * Time.deltaTime);
     }
 }

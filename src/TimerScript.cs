@@ -42,8 +42,8 @@ public class TimerScript : MonoBehaviour
 		if (Application.loadedLevel != 4) {
 			if (gameObject.GetComponent<GameManagerTruck> ().gameState == GameManagerTruck.GameState.InGame) {
 				countDownSeconds -= Time.deltaTime;
-				float minutes = Mathf.Floor (countDownSeconds / 60);
-				// Seconds are rounded, so 59.6 gives 60; that case is shown as "00" below.
+				float minutes = Mathf.Floor (Mathf.RoundToInt (countDownSeconds) / 60f);
+				// Seconds are rounded, so 59.6 gives 60; that case is shown as "00" below, with the minute counted.
 				float seconds = Mathf.RoundToInt (countDownSeconds % 60);
 				string mint = string.Empty;
 				string secs = string.Empty;
@@ -73,7 +73,7 @@ public class TimerScript : MonoBehaviour
 			// Scene 4 counts down regardless of game state, including pause only through the zero
 			// time scale.
 			countDownSeconds -= Time.deltaTime;
-			float minutes = Mathf.Floor (countDownSeconds / 60);
+			float minutes = Mathf.Floor (Mathf.RoundToInt (countDownSeconds) / 60f);
 			float seconds = Mathf.RoundToInt (countDownSeconds % 60);
 			string mint = string.Empty;
 			string secs = string.Empty;

@@ -16,5 +16,8 @@ namespace PelderixAdSdk
 
 namespace UnityEngine.Advertisements
 {
-	public class ShowOptions { }
+	public class ShowOptions
+	{
+		public string gamerSid { get; set; }
+	}
 }

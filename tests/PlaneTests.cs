@@ -101,16 +101,19 @@ public class PlaneTests : SceneTest
 	[Fact]
 	public void P6_PauseResumeRestartHome()
 	{
+		PlayerPrefs.SetInt("Sound", 1);
 		Play(2, 0.02f);
 		PlaneGameManager first = PM;
 		Assert.Contains("interstitial asked: Pause", AdsAsked(PM.PauseButtonPressed));
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(PM.InGameUI.activeSelf);
+		Assert.False(PM.jetsound.isPlaying);
 		Engine.Run(1);
 		Assert.Equal(Vector3.one, PM.pausepopup.transform.localScale);
 		PM.PauseButtonPressed();
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(PM.InGameUI.activeSelf);
+		Assert.True(PM.jetsound.isPlaying);
 		Engine.Run(1);
 		Assert.Equal(Vector3.zero, PM.pausepopup.transform.localScale);
 		PM.RestartButtonPressed();

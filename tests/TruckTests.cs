@@ -83,6 +83,24 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
+	public void T3_PickupLevelDoesNotEndAtTheLastStop()
+	{
+		Scenes.Load(1);
+		Transform level = Engine.Get("Level1").transform;
+		new GameObject("PickupLevel").transform.parent = level;
+		level.FindChild("START").parent = level;
+		Engine.Run(0.1f);
+		foreach (GameObject stop in Scenes.Stops(1))
+		{
+			Scenes.Stay(stop, 1.1f);
+			Engine.Run(3);
+		}
+		Engine.Run(5);
+		Assert.Equal("hidden", Scenes.Shown("LevelSuccessPanel"));
+		Assert.Equal(GameManagerTruck.GameState.InGame, GM.gameState);
+	}
+
+	[Fact]
 	public void T3_OnlyFinishingTheHighestUnlockedLevelUnlocks()
 	{
 		Play(1, 0.1f);
@@ -162,7 +180,7 @@ public class TruckTests : SceneTest
 	{
 		Play(1, 0.1f);
 		TimerScript timer = Scenes.Get<TimerScript>("GameManager");
-		foreach ((float seconds, string shown) in new[] { (65.02f, "01:05"), (725.02f, "12:05"), (30.02f, "00:30"), (59.62f, "00:00") })
+		foreach ((float seconds, string shown) in new[] { (65.02f, "01:05"), (725.02f, "12:05"), (30.02f, "00:30"), (59.62f, "01:00") })
 		{
 			timer.countDownSeconds = seconds;
 			Engine.Frame();

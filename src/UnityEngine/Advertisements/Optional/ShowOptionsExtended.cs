@@ -8,6 +8,6 @@ namespace UnityEngine.Advertisements.Optional
         /// Setting gamerSid here still works but raises an obsolete warning.
         /// </summary>
         [Obsolete("Please use gamerSid on ShowOptions instead of ShowOptionsExtended")]
-        public string gamerSid { get; set; }
+        public new string gamerSid { get { return base.gamerSid; } set { base.gamerSid = value; } }
     }
 }
