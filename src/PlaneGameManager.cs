@@ -197,7 +197,7 @@ public class PlaneGameManager : MonoBehaviour
         // A zero wait only defers the rest to the next frame.
         yield return new WaitForSeconds(0);
         // The spawn rotation is an all-zero quaternion, not Quaternion.identity.
-        GameObject clone = Instantiate(explisionParticle, Jet.transform.position, new Quaternion(0, 0, 0, 0)) as GameObject;
+        Instantiate(explisionParticle, Jet.transform.position, new Quaternion(0, 0, 0, 0));
         Jet.SetActive(false);
         StartCoroutine("Gameover");
     }

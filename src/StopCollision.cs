@@ -22,7 +22,7 @@ public class StopCollision : MonoBehaviour {
     int LastCamPos;
     public GameObject parkingImage;
     float curr_time;
-    Quaternion originalBusPos;
+    Quaternion originalBusRotation;
     bool canMoveDog;
     AudioSource StopTruckSound, GoSound;
     GameObject MAN;
@@ -214,7 +214,7 @@ public class StopCollision : MonoBehaviour {
                     isDone = true;
                     print("STOPPED " + GM.Bus.transform.position);
                     // The stored rotation is restored in ChangeCam after the camera sequence.
-                    originalBusPos = GM.Bus.transform.rotation;
+                    originalBusRotation = GM.Bus.transform.rotation;
                     GM.Bus.GetComponent<Rigidbody>().velocity = Vector3.zero;
                     StartCoroutine("BrakeBus");
                     StartCoroutine("StartDogAnimation");
@@ -278,7 +278,7 @@ public class StopCollision : MonoBehaviour {
         UI_Controller.isBrake(false);
         yield return new WaitForSeconds(3f);
         UI_Manager.EnableGamePlayUI();
-        GM.Bus.transform.rotation = originalBusPos;
+        GM.Bus.transform.rotation = originalBusRotation;
         GM.ChangeCamTarget();
         UI_Controller.CamPos = LastCamPos;
     }

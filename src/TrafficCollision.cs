@@ -32,7 +32,7 @@ public class TrafficCollision : MonoBehaviour {
                 // Damage is 0.01 per unit of relative speed, for example 0.3 at a relative speed
                 // of 30.
                 GM.ShowTrafficText(damageConstant * col.relativeVelocity.magnitude);
-                print((damageConstant * col.relativeVelocity.magnitude));
+                print(damageConstant * col.relativeVelocity.magnitude);
             }
         }
         else if (col.gameObject.name == "Water00")
