@@ -7,7 +7,7 @@ using Xunit;
 public class MenuAndTimedTests : SceneTest
 {
 	[Fact]
-	public void M1_LanguageListFollowsLocalization()
+	public void LanguageListFollowsLocalization()
 	{
 		Localization.language = "English";
 		Play(0, 0.02f);
@@ -19,7 +19,7 @@ public class MenuAndTimedTests : SceneTest
 	}
 
 	[Fact]
-	public void M2_RotateScriptTurnsAboutUp()
+	public void RotateScriptTurnsAboutUp()
 	{
 		Play(0, 1);
 		Vector3 forward = Engine.Get("Globe").transform.forward;
@@ -28,7 +28,7 @@ public class MenuAndTimedTests : SceneTest
 	}
 
 	[Fact]
-	public void A1_TimeOverShowsTheFailPanel()
+	public void TimeOverShowsTheFailPanel()
 	{
 		PlayerPrefs.SetInt("CurrentLevel", 1);
 		Play(4, 0.02f);
@@ -43,7 +43,7 @@ public class MenuAndTimedTests : SceneTest
 	}
 
 	[Fact]
-	public void A1_TimeComesFromTheCurrentLevel()
+	public void TimeComesFromTheCurrentLevel()
 	{
 		int[] seconds = { 0, 100, 120, 120, 130, 130, 160, 160, 190, 190, 210, 0 };
 		for (int level = 1; level < seconds.Length; level++)
@@ -55,7 +55,7 @@ public class MenuAndTimedTests : SceneTest
 	}
 
 	[Fact]
-	public void L1_ShowOptionsExtendedCarriesAnObsoleteGamerSid()
+	public void ShowOptionsExtendedCarriesAnObsoleteGamerSid()
 	{
 #pragma warning disable CS0618
 		ShowOptions options = new ShowOptionsExtended { gamerSid = "gamer 7" };

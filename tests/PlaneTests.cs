@@ -6,7 +6,7 @@ public class PlaneTests : SceneTest
 	static PlaneGameManager PM { get { return Scenes.Get<PlaneGameManager>("GameManager"); } }
 
 	[Fact]
-	public void P1_StartShowsTheChosenPlane()
+	public void StartShowsTheChosenPlane()
 	{
 		PlayerPrefs.SetInt("Sound", 1);
 		PlayerPrefs.SetInt("Plane", 1);
@@ -19,7 +19,7 @@ public class PlaneTests : SceneTest
 	}
 
 	[Fact]
-	public void P2_BriefingThenOK()
+	public void BriefingThenOK()
 	{
 		Play(2, 0.02f);
 		PM.LvlStartAnimDone();
@@ -37,7 +37,7 @@ public class PlaneTests : SceneTest
 	}
 
 	[Fact]
-	public void P3_SwitchCameraSwapsFullScreenAndInset()
+	public void SwitchCameraSwapsFullScreenAndInset()
 	{
 		Play(2, 0.02f);
 		Camera jet = PM.JetCam.GetComponentInChildren<Camera>(), standing = PM.StandingCam.GetComponent<Camera>();
@@ -58,7 +58,7 @@ public class PlaneTests : SceneTest
 	}
 
 	[Fact]
-	public void P4_CrashExplodesTheJet()
+	public void CrashExplodesTheJet()
 	{
 		Play(2, 0.02f);
 		Vector3 jetAt = PM.Jet.transform.position;
@@ -80,7 +80,7 @@ public class PlaneTests : SceneTest
 	}
 
 	[Fact]
-	public void P5_LandingShowsSuccessAndNextLoadsSceneFour()
+	public void LandingShowsSuccessAndNextLoadsSceneFour()
 	{
 		Play(2, 0.02f);
 		PM.PlaneReached();
@@ -99,7 +99,7 @@ public class PlaneTests : SceneTest
 	}
 
 	[Fact]
-	public void P6_PauseResumeRestartHome()
+	public void PauseResumeRestartHome()
 	{
 		PlayerPrefs.SetInt("Sound", 1);
 		Play(2, 0.02f);

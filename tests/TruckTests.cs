@@ -7,7 +7,7 @@ public class TruckTests : SceneTest
 	static GameManagerTruck GM { get { return Scenes.Get<GameManagerTruck>("GameManager"); } }
 
 	[Fact]
-	public void T1_TheUnlockedLevelStarts()
+	public void TheUnlockedLevelStarts()
 	{
 		PlayerPrefs.SetInt("UnlockedLevelRampage", 2);
 		Play(1, 0.02f);
@@ -26,7 +26,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T2_StopOpensTheBarrierAndReleasesTheBrake()
+	public void StopOpensTheBarrierAndReleasesTheBrake()
 	{
 		Play(1, 0.1f);
 		GameObject stop = Scenes.Stops(1)[0];
@@ -47,7 +47,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T2_LeavingEarlyResetsTheParkingBar()
+	public void LeavingEarlyResetsTheParkingBar()
 	{
 		Play(1, 0.1f);
 		GameObject stop = Scenes.Stops(1)[0];
@@ -63,7 +63,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T3_LastStopShowsSuccessUnlocksAndNextStartsTheNextLevel()
+	public void LastStopShowsSuccessUnlocksAndNextStartsTheNextLevel()
 	{
 		Play(1, 0.1f);
 		foreach (GameObject stop in Scenes.Stops(1))
@@ -83,7 +83,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T3_PickupLevelDoesNotEndAtTheLastStop()
+	public void PickupLevelDoesNotEndAtTheLastStop()
 	{
 		Scenes.Load(1);
 		Transform level = Engine.Get("Level1").transform;
@@ -101,7 +101,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T3_OnlyFinishingTheHighestUnlockedLevelUnlocks()
+	public void OnlyFinishingTheHighestUnlockedLevelUnlocks()
 	{
 		Play(1, 0.1f);
 		GM.LevelSuccess();
@@ -110,7 +110,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T3_FromLevelTenTheSuccessPanelHidesItsFirstChild()
+	public void FromLevelTenTheSuccessPanelHidesItsFirstChild()
 	{
 		PlayerPrefs.SetInt("UnlockedLevelRampage", 9);
 		Play(1, 0.1f);
@@ -121,7 +121,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T4_TrafficHitShowsTheTextForTwoSeconds()
+	public void TrafficHitShowsTheTextForTwoSeconds()
 	{
 		Play(1, 0.1f);
 		Scenes.Hit("TrafficCar");
@@ -132,7 +132,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T5_WaterCollisionFailsOnlyInGame()
+	public void WaterCollisionFailsOnlyInGame()
 	{
 		Play(1, 0.1f);
 		UIManager ui = Scenes.Get<UIManager>("UIManager");
@@ -150,7 +150,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T5_WaterTriggerFreezesTimeAndFails()
+	public void WaterTriggerFreezesTimeAndFails()
 	{
 		Play(1, 0.1f);
 		Engine.Get("Truck").SendMessage("OnTriggerEnter", Scenes.Get<Collider>("Water00"));
@@ -160,7 +160,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T6_TimeOverAtOneSecond()
+	public void TimeOverAtOneSecond()
 	{
 		Play(1, 0.1f);
 		TimerScript timer = Scenes.Get<TimerScript>("GameManager");
@@ -176,7 +176,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T6_CountdownShowsMinutesAndSecondsWhileInGame()
+	public void CountdownShowsMinutesAndSecondsWhileInGame()
 	{
 		Play(1, 0.1f);
 		TimerScript timer = Scenes.Get<TimerScript>("GameManager");
@@ -192,7 +192,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T7_PauseAndResume()
+	public void PauseAndResume()
 	{
 		PlayerPrefs.SetInt("Sound", 1);
 		Play(1, 0.1f);
@@ -217,7 +217,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T7_ButtonsLoadTheirScenes()
+	public void ButtonsLoadTheirScenes()
 	{
 		foreach ((Action<UIManager> press, int scene) in new (Action<UIManager>, int)[] { (u => u.RestartBtnPressed(), 4), (u => u.HomeBtnPressed(), 0), (u => u.NextBtnPressed(), 1) })
 		{
@@ -234,7 +234,7 @@ public class TruckTests : SceneTest
 	}
 
 	[Fact]
-	public void T8_Controls()
+	public void Controls()
 	{
 		Play(1, 0.1f);
 		UIController c = Scenes.Get<UIController>("UIController");
